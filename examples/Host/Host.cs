@@ -3,6 +3,7 @@
 // art), sends the scripts their messages, passes on clicks and prints the screen.
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
@@ -222,11 +223,7 @@ public class Host
 
 	static string Name (Color color)
 	{
-		foreach (string name in new[] { "white", "yellow", "blue", "black", "gray" }) {
-			if (color.Equals (typeof(Color).GetProperty (name).GetValue (null)))
-				return name;
-		}
-		return color.r + "," + color.g + "," + color.b;
+		return new[] { "white", "yellow", "blue", "black", "gray" }.First (name => color.Equals (typeof(Color).GetProperty (name).GetValue (null)));
 	}
 
 	static string Show (Vector3 vector)
