@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -32,6 +33,11 @@ public abstract class FreshInstall
 	protected static bool Shown (string name)
 	{
 		return GameObject.Find (name) != null;
+	}
+
+	protected static string[] PoliceCarsShown ()
+	{
+		return new[] { "PoliceCar1", "PoliceCar2", "PoliceCar3", "PoliceCar4" }.Where (Shown).ToArray ();
 	}
 
 	protected static string TextOf (string name)

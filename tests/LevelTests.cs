@@ -32,7 +32,7 @@ public class LevelTests : FreshInstall
 		ItemSelectionScript.startCounter = 2;
 		PlayerPrefs.SetInt ("Score", 70);
 		Host.Load ("Level2");
-		Assert.Equal (new[] { "PoliceCar3" }, new[] { "PoliceCar1", "PoliceCar2", "PoliceCar3", "PoliceCar4" }.Where (Shown));
+		Assert.Equal (new[] { "PoliceCar3" }, PoliceCarsShown ());
 		Assert.Equal (2, PlayerPrefs.GetInt ("levelNumber"));
 		Assert.Equal ("70", TextOf ("scoreText"));
 		Assert.True (Shown ("MissionStatement"));

@@ -159,7 +159,7 @@ public class ShowroomTests : FreshInstall
 		Host.Run ("OnSelectClick");
 		Assert.Equal ("UILevelSelection", Host.scene);
 		Host.Load ("Level1");
-		Assert.Equal (new[] { "PoliceCar2" }, new[] { "PoliceCar1", "PoliceCar2", "PoliceCar3", "PoliceCar4" }.Where (Shown));
+		Assert.Equal (new[] { "PoliceCar2" }, PoliceCarsShown ());
 
 		Host.Load ("UIItemSelection");
 		Host.Run ("OnBackClick");

@@ -200,6 +200,7 @@ public class Host
 			Image image = go.GetComponent<Image> ();
 			Button button = go.GetComponent<Button> ();
 			Transform transform = go.transform;
+			Renderer renderer = go.renderer;
 			if (text != null)
 				screen.Append (" \"" + text.text + "\"");
 			if (image != null && !image.color.Equals (Color.white))
@@ -212,10 +213,10 @@ public class Host
 				screen.Append (" scale " + Show (transform.localScale));
 			if (!transform.forward.Equals (new Vector3 (0, 0, 1)))
 				screen.Append (" facing " + Show (transform.forward));
-			if (go.renderer != null && go.renderer.material.mainTexture != null)
-				screen.Append (" texture " + go.renderer.material.mainTexture.name);
-			else if (go.renderer != null)
-				screen.Append (" material " + go.renderer.material.name + " " + Name (go.renderer.material.color));
+			if (renderer != null && renderer.material.mainTexture != null)
+				screen.Append (" texture " + renderer.material.mainTexture.name);
+			else if (renderer != null)
+				screen.Append (" material " + renderer.material.name + " " + Name (renderer.material.color));
 			screen.Append ('\n');
 		}
 		return screen.ToString ();
