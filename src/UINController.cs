@@ -267,10 +267,12 @@ public class UINController : MonoBehaviour {
 	{
 		AudioListener.pause = false;
 		isMessageShown = false;
+		Time.timeScale = 1;
 		GamePlayValues.isGamePaused = false;
 		GamePlayValues.isLevelFailed = false;
 		GamePlayValues.islevelCompleted = false;
 		gamePaused.SetActive (false);
+		gamePlay.SetActive (true);
 		GameObject controlPanel = (Helpers.Find ("ControlPanel", typeof(GameObject))  as GameObject);
 		controlPanel.SetActive(false);
 	}

@@ -175,11 +175,15 @@ public class LevelTests : FreshInstall
 	}
 
 	[Fact]
-	public void ClosingTheControlAndDayAndNightPanelsHidesThem ()
+	public void ClosingTheControlAndDayAndNightPanelsHidesThemAndResumesPlay ()
 	{
 		Host.Load ("Level1");
+		Host.Run ("OnPauseClick");
 		Host.Run ("OnControlPanelClick");
 		Assert.False (Shown ("ControlPanel"));
+		Assert.True (Shown ("gamePlay"));
+		Assert.Equal (1f, Time.timeScale);
+		Host.Run ("OnPauseClick");
 		Host.Run ("OnDayAndNightClick");
 		Assert.False (Shown ("DayAndNightPanel"));
 		Assert.Equal (1f, Time.timeScale);
