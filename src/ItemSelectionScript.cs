@@ -72,7 +72,6 @@ public class ItemSelectionScript : MonoBehaviour
 
 	void Start()
 	{
-		int welcome_first_time = PlayerPrefs.GetInt("welcomeFirstTime");
 		// GetInt returns 0 for a missing key, so only a fresh install is seeded with 100 points.
 		// After the flag is set to 1 this never runs again.
 		if(PlayerPrefs.GetInt("welcomeFirstTime") != 1)
