@@ -142,9 +142,9 @@ public class UINController : MonoBehaviour {
 			gamePaused.SetActive (true);
 			// The button for the control mode in use is greyed out, so only the other modes can be
 			// picked.
-			buttons_btn.GetComponent<Button> ().interactable = !GamePlayValues.isButtonsConrtol;
-			steering_btn.GetComponent<Button> ().interactable = !GamePlayValues.isSteeringConrtol;
-			accelerometer_btn.GetComponent<Button> ().interactable = !GamePlayValues.isAccelerometerConrtol;
+			buttons_btn.interactable = !GamePlayValues.isButtonsConrtol;
+			steering_btn.interactable = !GamePlayValues.isSteeringConrtol;
+			accelerometer_btn.interactable = !GamePlayValues.isAccelerometerConrtol;
 
 		} else if (GamePlayValues.islevelCompleted && !isMessageShown) {
 			AdsManager.showChartboostIntrestitial();
@@ -296,9 +296,9 @@ public class UINController : MonoBehaviour {
 		GamePlayValues.isButtonsConrtol = true;
 		GamePlayValues.isSteeringConrtol = false;
 		GamePlayValues.isAccelerometerConrtol = false;
-		buttons_btn.GetComponent<Button> ().interactable = !GamePlayValues.isButtonsConrtol;
-		steering_btn.GetComponent<Button> ().interactable = !GamePlayValues.isSteeringConrtol;
-		accelerometer_btn.GetComponent<Button> ().interactable = !GamePlayValues.isAccelerometerConrtol;
+		buttons_btn.interactable = !GamePlayValues.isButtonsConrtol;
+		steering_btn.interactable = !GamePlayValues.isSteeringConrtol;
+		accelerometer_btn.interactable = !GamePlayValues.isAccelerometerConrtol;
 		steering.SetActive (false);
 		accelerometer.SetActive (false);
 		buttonLeft.SetActive (true);
@@ -313,9 +313,9 @@ public class UINController : MonoBehaviour {
 		GamePlayValues.isButtonsConrtol = false;
 		GamePlayValues.isSteeringConrtol = true;
 		GamePlayValues.isAccelerometerConrtol = false;
-		buttons_btn.GetComponent<Button> ().interactable = !GamePlayValues.isButtonsConrtol;
-		steering_btn.GetComponent<Button> ().interactable = !GamePlayValues.isSteeringConrtol;
-		accelerometer_btn.GetComponent<Button> ().interactable = !GamePlayValues.isAccelerometerConrtol;
+		buttons_btn.interactable = !GamePlayValues.isButtonsConrtol;
+		steering_btn.interactable = !GamePlayValues.isSteeringConrtol;
+		accelerometer_btn.interactable = !GamePlayValues.isAccelerometerConrtol;
 		steering.SetActive (true);
 		accelerometer.SetActive (false);
 		buttonLeft.SetActive (false);
@@ -328,9 +328,9 @@ public class UINController : MonoBehaviour {
 		GamePlayValues.isButtonsConrtol = false;
 		GamePlayValues.isSteeringConrtol = false;
 		GamePlayValues.isAccelerometerConrtol = true;
-		buttons_btn.GetComponent<Button> ().interactable = !GamePlayValues.isButtonsConrtol;
-		steering_btn.GetComponent<Button> ().interactable = !GamePlayValues.isSteeringConrtol;
-		accelerometer_btn.GetComponent<Button> ().interactable = !GamePlayValues.isAccelerometerConrtol;
+		buttons_btn.interactable = !GamePlayValues.isButtonsConrtol;
+		steering_btn.interactable = !GamePlayValues.isSteeringConrtol;
+		accelerometer_btn.interactable = !GamePlayValues.isAccelerometerConrtol;
 		steering.SetActive (false);
 		accelerometer.SetActive (true);
 		buttonLeft.SetActive (false);
